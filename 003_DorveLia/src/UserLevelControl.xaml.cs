@@ -1,6 +1,5 @@
 using System.Windows;
 using System.Windows.Controls;
-using ZenririxDiagnosticFramework.PlugInInterface;
 using System.Windows.Automation.Peers;
 using System.Windows.Automation.Provider;
 
