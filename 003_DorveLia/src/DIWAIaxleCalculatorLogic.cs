@@ -299,7 +299,7 @@ namespace DorveLia
         {
             Rdyn = iRdyn.ToString();
             VmaxKmh = iVmax.ToString();
-            VmaxMi = ((int)(iVmax / 1.609344)).ToString();
+            VmaxMi = (iVmax / 1.609344).ToString(".#");
             Nnenn = iNenn.ToString();
             try
             {

@@ -10,13 +10,6 @@ using VALLAREX.DiagnosticLayer.ServiceData;
 namespace DorveLia
 {
     /// <summary>
-    /// Angle drive variants shared by both calculators. The XAML lists them with Enum.GetValues in
-    /// declaration order. no_angle_drive is the zero value and therefore the default of every Angle
-    /// property. A member added here without an entry in OnAnglePropertyChanged gets ratio 1.
-    /// </summary>
-    public enum DIWAWinkelTrieb {no_angle_drive, W16, W17, W18, W19, W20, W21, W22, W50, W51, W52, W53, W54, W56};
-
-    /// <summary>
     /// Turns output-shaft revolutions into distance. Inputs arrive as strings from two-way text
     /// bindings. Each change callback parses, range-checks and copies the number into a field, then
     /// recalculates, so Calculate reads only the fields and never the strings.

@@ -9,12 +9,6 @@ using VALLAREX.DiagnosticLayer.ServiceData;
 namespace DorveLia
 {
     /// <summary>
-    /// OnDiffPropertyChanged maps gears_4_diff3 to 1.43, gears_4_diff4 to 1.36 and anything else to
-    /// 1. gears_4_diff4 is the zero value and therefore the default of Diff.
-    /// </summary>
-    public enum DIWADifferential { gears_4_diff4, gears_4_diff3, gears_3_diff4 };
-
-    /// <summary>
     /// Turns rated engine speed into top speed. It follows the mileage calculator's pattern: change
     /// callbacks parse, range-check and copy the string inputs into fields, and only the fields
     /// feed Calculate.
