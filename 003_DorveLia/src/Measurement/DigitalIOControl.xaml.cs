@@ -70,8 +70,8 @@ namespace DorveLia.Measurement
         {
             DigitalIOControl c = d as DigitalIOControl;
             if (c == null) return;
-            c.Name = c.Name.Trim();
-            if (c.Name.Length > 3) c.Name = c.Name.Substring(0, 3);
+            c.Label = c.Label.Trim();
+            if (c.Label.Length > 3) c.Label = c.Label.Substring(0, 3);
         }
 
         public string Label

@@ -28,8 +28,8 @@ namespace DorveLia.Measurement
         }
 
         /// <summary>
-        /// Runs whenever Label changes. It trims the element Name and cuts it to its first
-        /// character, so "  Drive" becomes "D". A null Name would throw here.
+        /// Runs whenever Label changes. It trims Label and cuts it to its first character, so
+        /// "  Drive" becomes "D". A null Label would throw here.
         /// </summary>
         private static void OnValidateLabel(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
@@ -38,9 +38,9 @@ namespace DorveLia.Measurement
             {
                 return;
             }
-            tControl.Name = tControl.Name.Trim();
-            if (tControl.Name.Length > 1)
-                tControl.Name = tControl.Name.Substring(0, 1);
+            tControl.Label = tControl.Label.Trim();
+            if (tControl.Label.Length > 1)
+                tControl.Label = tControl.Label.Substring(0, 1);
         }
 
         public string Label

@@ -40,8 +40,8 @@ namespace DorveLia.Measurement
         }
 
         /// <summary>
-        /// Runs whenever Label changes. It trims the element Name and keeps at most three
-        /// characters, so "Valve" becomes "Val". A null Name would throw.
+        /// Runs whenever Label changes. It trims Label and keeps at most three characters, so
+        /// "Valve" becomes "Val". A null Label would throw.
         /// </summary>
         private static void OnValidateLabel(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
@@ -50,9 +50,9 @@ namespace DorveLia.Measurement
             {
                 return;
             }
-            tControl.Name = tControl.Name.Trim();
-            if (tControl.Name.Length > 3)
-                tControl.Name = tControl.Name.Substring(0, 3);
+            tControl.Label = tControl.Label.Trim();
+            if (tControl.Label.Length > 3)
+                tControl.Label = tControl.Label.Substring(0, 3);
         }
 
         public string Label
