@@ -775,7 +775,7 @@ namespace DorveLia.Charting
                                     // (counter 0) never gets a label unless StepCount is 0.
                                     if (StepCounter == StepCount)
                                     {
-                                        string Ident = PrintedTXT(CurrentXValue, MinYValue, MaxYValue);
+                                        string Ident = PrintedTXT(CurrentXValue, MinXValue, MaxXValue);
 
                                         TextBlock Iden = GetTextBlock(Ident, IdentifierWidthY);
                                         Iden.TextAlignment = TextAlignment.Center;
@@ -851,7 +851,7 @@ namespace DorveLia.Charting
                                 {
                                     if (StepCounter == StepCount)
                                     {
-                                        string Ident = PrintedTXT(CurrentXValue, MinYValue, MaxYValue);
+                                        string Ident = PrintedTXT(CurrentXValue, MinXValue, MaxXValue);
 
                                         TextBlock Iden = GetTextBlock(Ident, IdentifierWidthY);
                                         Iden.TextAlignment = TextAlignment.Center;
