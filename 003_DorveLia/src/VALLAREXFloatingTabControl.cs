@@ -62,6 +62,15 @@ namespace DorveLia
         #region FloatingTabControlTo FloatingTab Communication
 
         /// <summary>
+        /// Takes the default style with the observer and header panel template parts from
+        /// Themes/Generic.xaml.
+        /// </summary>
+        static VALLAREXFloatingTabControl()
+        {
+            DefaultStyleKeyProperty.OverrideMetadata(typeof(VALLAREXFloatingTabControl), new FrameworkPropertyMetadata(typeof(VALLAREXFloatingTabControl)));
+        }
+
+        /// <summary>
         /// Initializes a new instance of the <see cref="VALLAREXFloatingTabControl"/> class.
         /// </summary>
         public VALLAREXFloatingTabControl()
@@ -174,6 +183,8 @@ namespace DorveLia
                 this.theTabObserver.CloseTabs.Click += new RoutedEventHandler(CloseTabs_Click);
                 this.theTabObserver.event_ECUFileToDifferenz += new ECUFileToDifferenz(theTabObserver_event_ECUFileToDifferenz);
                 this.theTabObserver.event_ECUFileToFleet += new ECUFileToFleet(theTabObserver_event_ECUFileToFleet); 
+                // Tabs added before the control was loaded are listed now.
+                this.CheckTabControlListingView();
             }
             catch (Exception excep)
             {
