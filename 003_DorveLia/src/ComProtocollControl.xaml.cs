@@ -9,8 +9,9 @@ namespace DorveLia
     public partial class ComProtocollUserControl : UserControl
     {
         /// <summary>
-        /// Defaults to false. Changing any *IsActive value leaves visibility alone; only the three
-        /// *IsEnable callbacks re-evaluate it.
+        /// Defaults to false. While a *IsActive value is true, its own button's caption is bold.
+        /// Changing any *IsActive value leaves visibility alone; only the three *IsEnable
+        /// callbacks re-evaluate it.
         /// </summary>
         public static readonly DependencyProperty UDSIsActiveProperty = DependencyProperty.Register("UDSIsActive", typeof(bool), typeof(ComProtocollUserControl), new PropertyMetadata(OnPropertyUDSIsActiveChanged));
 
@@ -29,6 +30,7 @@ namespace DorveLia
 
         public static void OnPropertyUDSIsActiveChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
+            ((ComProtocollUserControl)d).ComButtonUDS.FontWeight = (bool)e.NewValue ? FontWeights.Bold : FontWeights.Normal;
         }
 
         public static readonly DependencyProperty KWPIsActiveProperty = DependencyProperty.Register("KWPIsActive", typeof(bool), typeof(ComProtocollUserControl), new PropertyMetadata(OnPropertyKWPIsActiveChanged));
@@ -48,6 +50,7 @@ namespace DorveLia
 
         public static void OnPropertyKWPIsActiveChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
+            ((ComProtocollUserControl)d).ComButtonKWP.FontWeight = (bool)e.NewValue ? FontWeights.Bold : FontWeights.Normal;
         }
 
         public static readonly DependencyProperty ISOIsActiveProperty = DependencyProperty.Register("ISOIsActive", typeof(bool), typeof(ComProtocollUserControl), new PropertyMetadata(OnPropertyISOIsActiveChanged));
@@ -67,6 +70,7 @@ namespace DorveLia
 
         public static void OnPropertyISOIsActiveChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
+            ((ComProtocollUserControl)d).ComButtonISO.FontWeight = (bool)e.NewValue ? FontWeights.Bold : FontWeights.Normal;
         }
 
         /// <summary>

@@ -14,7 +14,7 @@ namespace DorveLia.Measurement
         public static readonly DependencyProperty TimeLabelProperty;
         static TransmissionConverterControl()
         {
-            FillingLevelProperty = DependencyProperty.Register("FillingLevel",  typeof(int), typeof(TransmissionConverterControl), new UIPropertyMetadata((int)90 ));
+            FillingLevelProperty = DependencyProperty.Register("FillingLevel",  typeof(int), typeof(TransmissionConverterControl), new UIPropertyMetadata((int)90, new PropertyChangedCallback(OnFillingLevelChanged), new CoerceValueCallback(OnCoerceFillingLevel)));
             TimeLabelProperty = DependencyProperty.Register("TimeLabel", typeof(string), typeof(TransmissionConverterControl), new UIPropertyMetadata("n.a."));
             DefaultStyleKeyProperty.OverrideMetadata(typeof(TransmissionConverterControl), new FrameworkPropertyMetadata(typeof(TransmissionConverterControl))); 
         }
@@ -35,7 +35,7 @@ namespace DorveLia.Measurement
                 base.OnApplyTemplate();
                 mPART_STOP1 = (GradientStop)this.GetTemplateChild("PART_STOP1");
                 mPART_STOP2 = (GradientStop)this.GetTemplateChild("PART_STOP2");
-                RenderME(0.91, 0.92);
+                RenderFillingLevel();
             }
             catch
             {}
@@ -43,32 +43,50 @@ namespace DorveLia.Measurement
 
         private void RenderME(double stop1, double stop2)
         {
+            // Before the template is applied there is nothing to draw; OnApplyTemplate draws the level then.
+            if (mPART_STOP1 == null || mPART_STOP2 == null)
+                return;
             mPART_STOP1.Offset = stop1;
             mPART_STOP2.Offset = stop2;
         }
 
 
+        /// <summary>
+        /// Clamps to 10..100 however the level is set: through this property, a binding, a style or
+        /// SetValue on FillingLevelProperty.
+        /// </summary>
+        private static object OnCoerceFillingLevel(DependencyObject d, object baseValue)
+        {
+            TransmissionConverterControl control = (TransmissionConverterControl)d;
+            int value = (int)baseValue;
+            if (value < control.MinValue)
+                return control.MinValue;
+            else if (value > control.MaxValue)
+                return control.MaxValue;
+            else
+                return value;
+        }
+
+        private static void OnFillingLevelChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
+        {
+            ((TransmissionConverterControl)d).RenderFillingLevel();
+        }
+
+        private void RenderFillingLevel()
+        {
+            // Maps the clamped level onto the first stop's offset. 100 gives (200-100)/200 =
+            // 0.5 and 10 gives 0.95, so the fill never covers more than half the gradient.
+            double newFillingLevel = 200 - FillingLevel;
+            newFillingLevel = newFillingLevel / 200;
+            // The second stop sits 0.01 after the first, which gives a near-hard edge between
+            // the two colours.
+            RenderME(newFillingLevel, newFillingLevel + 0.01);
+        }
+
         public int FillingLevel
         {
             get { return (int)GetValue(FillingLevelProperty); }
-            set {
-                // Clamps to 10..100 only when set through this property. Bindings, styles or
-                // SetValue on FillingLevelProperty skip both the clamp and the redraw.
-                if (value < MinValue)
-                    SetValue(FillingLevelProperty, MinValue);
-                else if (value > MaxValue)
-                    SetValue(FillingLevelProperty, MaxValue);
-                else
-                    SetValue(FillingLevelProperty, value);
-                
-                // Maps the clamped level onto the first stop's offset. 100 gives (200-100)/200 =
-                // 0.5 and 10 gives 0.95, so the fill never covers more than half the gradient.
-                double newFillingLevel = 200 - FillingLevel;
-                newFillingLevel = newFillingLevel / 200;
-                // The second stop sits 0.01 after the first, which gives a near-hard edge between
-                // the two colours.
-                RenderME(newFillingLevel, newFillingLevel + 0.01);
-            }
+            set { SetValue(FillingLevelProperty, value); }
         }
 
         public string TimeLabel
