@@ -284,7 +284,9 @@ namespace DorveLia
         /// <param name="e">A <see cref="T:System.Windows.RoutedEventArgs"/> that contains the event data. This event data must contain the identifier for the <see cref="E:System.Windows.Controls.TabItem.Unselected"/> event.</param>
         protected override void OnUnselected(RoutedEventArgs e)
         {
-            ((VALLAREXFloatingTabItemHeader)this.Header).label_TabTitle.Style = FindResource("TabHeaderTextStyle") as System.Windows.Style;
+            // A tab removed from the control is unselected after it has left it and no longer reaches
+            // the style; it needs none.
+            ((VALLAREXFloatingTabItemHeader)this.Header).label_TabTitle.Style = TryFindResource("TabHeaderTextStyle") as System.Windows.Style;
             ((VALLAREXFloatingTabItemHeader)this.Header).IsSelected = false; 
             base.OnUnselected(e);
         }
