@@ -155,11 +155,9 @@ namespace DorveLia
         private string TXTfileIsNotAvailable = "File is not available or checksum error!";
 
         /// <summary>
-        /// The name registered with WPF is "CommunicationState", while the CLR wrapper is
-        /// CommunicationVisualState. Code that looks the property up by its registered name must
-        /// use "CommunicationState".
+        /// The state shown by the communication line.
         /// </summary>
-        public static readonly DependencyProperty CommunicationVisualStateProperty = DependencyProperty.Register("CommunicationState",
+        public static readonly DependencyProperty CommunicationVisualStateProperty = DependencyProperty.Register("CommunicationVisualState",
             typeof(CommunicationVisualStates),
             typeof(DIWA3DataSetDownloadVisual),
             new PropertyMetadata(new PropertyChangedCallback(OnStateChanged)));

@@ -25,7 +25,7 @@ namespace DorveLia
     /// </summary>
     private string TXTfileIsAvailable = "File is ready to flash!";
     private string TXTfileIsNotAvailable = "File is not available or checksum error!";
-    public static readonly DependencyProperty CommunicationVisualStateProperty = DependencyProperty.Register("CommunicationState", typeof (CommunicationVisualStates), typeof (DIWADataSetDownloadVisual), new PropertyMetadata(new PropertyChangedCallback(DIWADataSetDownloadVisual.OnStateChanged)));
+    public static readonly DependencyProperty CommunicationVisualStateProperty = DependencyProperty.Register("CommunicationVisualState", typeof (CommunicationVisualStates), typeof (DIWADataSetDownloadVisual), new PropertyMetadata(new PropertyChangedCallback(DIWADataSetDownloadVisual.OnStateChanged)));
     public static readonly DependencyProperty LoaderNameProperty = DependencyProperty.Register(nameof (LoaderName), typeof (string), typeof (DIWADataSetDownloadVisual), new PropertyMetadata(new PropertyChangedCallback(DIWADataSetDownloadVisual.OnLoaderNamePropertyChanged)));
     public static readonly DependencyProperty SoftwareNameProperty = DependencyProperty.Register(nameof (SoftwareName), typeof (string), typeof (DIWADataSetDownloadVisual), new PropertyMetadata(new PropertyChangedCallback(DIWADataSetDownloadVisual.OnSoftwareNamePropertyChanged)));
     public static readonly DependencyProperty DataSetNameProperty = DependencyProperty.Register(nameof (DataSetName), typeof (string), typeof (DIWADataSetDownloadVisual), new PropertyMetadata(new PropertyChangedCallback(DIWADataSetDownloadVisual.OnDataSetNamePropertyChanged)));
@@ -218,7 +218,7 @@ namespace DorveLia
       this.LoaderIsValid = false;
       this.SoftwareIsValidBigX.Opacity = 1.0;
       this.SoftwareIsValidok.Opacity = 0.0;
-      this.SoftwareIsValidBigX.Opacity = 1.0;
+      this.DataSetIsValidBigX.Opacity = 1.0;
       this.DataSetIsValidok.Opacity = 0.0;
       this.LoaderIsValidBigX.Opacity = 1.0;
       this.LoaderIsInValidok.Opacity = 0.0;

@@ -367,7 +367,7 @@ namespace DorveLia
         /// pen is never hidden, so Idle leaves only the gray line.
         /// </summary>
         public static readonly DependencyProperty CommunicationVisualStateProperty =
-            DependencyProperty.Register("CommunicationState",
+            DependencyProperty.Register("CommunicationVisualState",
             typeof(CommunicationVisualStates),
             typeof(DIWAHybridDataSetDownloadVisual), new PropertyMetadata(OnStateChanged));
 

@@ -168,9 +168,8 @@ namespace DorveLia
         }
 
         /// <summary>
-        /// The km/h and mph properties update each other. The chain stops when a round trip yields
-        /// text equal to the current value, because a dependency property raises no callback for an
-        /// unchanged value.
+        /// The km/h and mph properties update each other. The chain stops at the mph side when its
+        /// text is the one the current km/h value gives, so a km/h entry is not rounded back.
         /// </summary>
         public static void OnVmaxKmhPropertyChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
@@ -209,8 +208,13 @@ namespace DorveLia
                 double nr = Convert.ToDouble(sString) * 1.609344;
                 if (((DIWAIaxleCalculatorLogic)d).iVmaxMin < nr && ((DIWAIaxleCalculatorLogic)d).iVmaxMax > nr)
                 {
-                    ((DIWAIaxleCalculatorLogic)d).iVmax = nr;
-                    ((DIWAIaxleCalculatorLogic)d).VmaxKmh = nr.ToString(".#");
+                    // A mile text that the current km/h value already gives came from the km/h
+                    // side, so the km/h text stays as it was entered.
+                    if ((((DIWAIaxleCalculatorLogic)d).iVmax / 1.609344).ToString(".#") != sString)
+                    {
+                        ((DIWAIaxleCalculatorLogic)d).iVmax = nr;
+                        ((DIWAIaxleCalculatorLogic)d).VmaxKmh = nr.ToString(".#");
+                    }
                 }
                 else
                 {

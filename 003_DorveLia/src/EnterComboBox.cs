@@ -11,6 +11,20 @@ namespace DorveLia
     /// </summary>
     public class EnterComboBox : ComboBox
     {
+        /// <summary>
+        /// On a closed drop-down the base ComboBox steps the selection on key down; Up and Down are
+        /// stepped on key up instead, so they are marked handled here.
+        /// </summary>
+        protected override void OnKeyDown(KeyEventArgs e)
+        {
+            if ((e.Key == Key.Up || e.Key == Key.Down) && !this.IsDropDownOpen)
+            {
+                e.Handled = true;
+                return;
+            }
+            base.OnKeyDown(e);
+        }
+
         protected override void OnKeyUp(KeyEventArgs e)
         {
             try
@@ -33,8 +47,8 @@ namespace DorveLia
                 {
                     if (e.Key == Key.Up) this.SelectedIndex -= 1;
                     if (e.Key == Key.Down) this.SelectedIndex += 1;
-                    // Marked handled so the base ComboBox does not also move the selection for the
-                    // same key.
+                    // Marked handled; OnKeyDown kept the base ComboBox from also moving the
+                    // selection for the same key.
                     e.Handled = true;
                 }
                 else

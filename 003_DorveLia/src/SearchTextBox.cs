@@ -83,9 +83,10 @@ namespace DorveLia
             try
             {
                 base.OnApplyTemplate();
-                // ShowPopup and HidePopup use this button, so they need the template to have been
-                // applied first.
-                dummyPopupButton = new ToggleButton();
+                // ShowPopup and HidePopup do nothing until the template has been applied. The
+                // button is made once, so the popup stays bound to it when the template is
+                // applied again.
+                if (dummyPopupButton == null) dummyPopupButton = new ToggleButton();
                 Border iconBorder = this.GetTemplateChild("PART_SearchIconBorder") as Border;
                 if (iconBorder != null)
                 {
@@ -95,11 +96,18 @@ namespace DorveLia
                     iconBorder.MouseLeave += new MouseEventHandler(IconBorder_MouseLeave);
                     Window owner = Window.GetWindow(this);
                     // Moving or resizing the owner window closes the popup, because a popup does
-                    // not follow the window.
-                    owner.LocationChanged += new EventHandler(parentWindow_LocationChanged);
-                    owner.SizeChanged += new SizeChangedEventHandler(parentWindow_SizeChanged);
+                    // not follow the window. A host without a Window, such as an interop host,
+                    // has no owner. Handlers from an earlier template are removed first.
+                    if (owner != null)
+                    {
+                        owner.LocationChanged -= new EventHandler(parentWindow_LocationChanged);
+                        owner.LocationChanged += new EventHandler(parentWindow_LocationChanged);
+                        owner.SizeChanged -= new SizeChangedEventHandler(parentWindow_SizeChanged);
+                        owner.SizeChanged += new SizeChangedEventHandler(parentWindow_SizeChanged);
+                    }
                 }
 
+                this.PreviewMouseLeftButtonUp -= new MouseButtonEventHandler(SearchTextBox_PreviewMouseLeftButtonUp);
                 this.PreviewMouseLeftButtonUp += new MouseButtonEventHandler(SearchTextBox_PreviewMouseLeftButtonUp);
 
 
@@ -275,11 +283,11 @@ namespace DorveLia
 
         private void ShowPopup()
         {
-            dummyPopupButton.IsChecked = true;
+            if (dummyPopupButton != null) dummyPopupButton.IsChecked = true;
         }
         public void HidePopup()
         {
-            if (dummyPopupButton.IsChecked.Value) dummyPopupButton.IsChecked = false;
+            if (dummyPopupButton != null && dummyPopupButton.IsChecked.Value) dummyPopupButton.IsChecked = false;
         }
 
 
@@ -337,10 +345,11 @@ namespace DorveLia
 
         /// <summary>
         /// Clamps the value to 0..100 and splits the bar by star widths. For 30, the columns become
-        /// 30* and 70*, so 30% is filled.
+        /// 30* and 70*, so 30% is filled. Without the two template columns nothing is shown.
         /// </summary>
         public void SetProgress(int value)
         {
+            if (this.TheProgressWidth == null || this.TheProgressRest == null) return;
             int ZielNumber = value;
             if (value < 0) ZielNumber = 0;
             if (ZielNumber > 100) ZielNumber = 100;

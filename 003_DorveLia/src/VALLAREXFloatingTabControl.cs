@@ -231,6 +231,8 @@ namespace DorveLia
         {
             try
             {
+                // Before Loaded there is no observer yet; Loaded lists the tabs added until then.
+                if (this.theTabObserver == null) return;
                 // Nach möglichen Fenstern oder Tabs abfragen
                 List<VALLAREXFloatingWindow> objWindowList = this.objFloatingWindowManager.GetWindowList();
                 int iFloats = objWindowList.Count;

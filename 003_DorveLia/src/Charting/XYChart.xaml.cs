@@ -398,6 +398,7 @@ namespace DorveLia.Charting
                             // Min and max start at 0 rather than at the first point, so the
                             // computed range always includes 0 on both axes. This is what lets the
                             // axes cross at the data origin whenever the data straddles it.
+                            if (ChartData.ChartDataPoints.Length == 0) continue;
                             if (ChartData.NewtonInterpolating == false)
                             {
                                 for (int DataCount = 0; DataCount < ChartData.ChartDataPoints.Length; DataCount++)
@@ -501,10 +502,10 @@ namespace DorveLia.Charting
                         double IdentifierHeightX = 0;
                         if (ShowIdentifiers)
                         {
-                            // Label sizes are measured from the text of the smallest y value. They
-                            // are used as the reserved width of the y labels and as the height of
-                            // the x labels.
-                            IdentifierWidthY = PrintedTXTsize(PrintedTXT(MinYValue, MinYValue, MaxYValue), IdentifiersFontFamily, IdentifiersFontSize).Width;
+                            // Label sizes are measured from the texts of the smallest and the largest
+                            // y value. The wider one is the reserved width of the y labels; the
+                            // height is used for the x labels.
+                            IdentifierWidthY = Math.Max(PrintedTXTsize(PrintedTXT(MinYValue, MinYValue, MaxYValue), IdentifiersFontFamily, IdentifiersFontSize).Width, PrintedTXTsize(PrintedTXT(MaxYValue, MinYValue, MaxYValue), IdentifiersFontFamily, IdentifiersFontSize).Width);
                             IdentifierHeightX = PrintedTXTsize(PrintedTXT(MinYValue, MinYValue, MaxYValue), IdentifiersFontFamily, IdentifiersFontSize).Height;
 
                             // Check if the legend height has to be increased to length of the identifiers
@@ -514,9 +515,8 @@ namespace DorveLia.Charting
                             double ScalingFactor = (MaxWidth - RangeLegendX - IdentifierWidthY) / Yangle;
 
                             double Xangle = MaxYValue - MinYValue;
-                            // This x-direction ratio uses MaxWidth even though it is compared
-                            // against a label height.
-                            double ScalingFactorX = (MaxWidth - RangeLegendY - IdentifierHeightX) / Xangle;
+                            // Pixels per y unit, estimated the same way from the canvas height.
+                            double ScalingFactorX = (MaxHeight - RangeLegendY - IdentifierHeightX) / Xangle;
 
                             // When negative x values already push the y axis right by more than
                             // the label width, the default 60 px legend width is kept.
@@ -1171,10 +1171,9 @@ namespace DorveLia.Charting
 
                             PathFigure pFigGraph = new PathFigure();
                             
-                            // The line starts at the first raw point, so a graph with an empty
-                            // ChartDataPoints throws here and the catch below aborts the whole
-                            // rendering.
-                            pFigGraph.StartPoint = DataPointToCanvasPoint(ChartData.ChartDataPoints[0], ScalingX, ScalingY, RangeLegendX, RangeLegendY, MaxHeight, MinXValue, MinYValue, LegendHeightX, LegendWidthY);
+                            // The line starts at the first raw point; a graph without points
+                            // draws an empty line.
+                            if (ChartData.ChartDataPoints.Length > 0) pFigGraph.StartPoint = DataPointToCanvasPoint(ChartData.ChartDataPoints[0], ScalingX, ScalingY, RangeLegendX, RangeLegendY, MaxHeight, MinXValue, MinYValue, LegendHeightX, LegendWidthY);
 
                             PointCollection ThePoints = new PointCollection();
                             if (ChartData.NewtonInterpolating == false)
@@ -1578,18 +1577,17 @@ namespace DorveLia.Charting
                 {
                     if (maxval >= 1 && minval <= 0)
                     {
-                        // NumberDecimalDigits only affects the "N" and "F" formats, so
-                        // Convert.ToString here uses the general format with an invariant-style
-                        // decimal point.
+                        // The "F" format takes its digits from NumberDecimalDigits, with an
+                        // invariant-style decimal point.
                         System.Globalization.NumberFormatInfo before = new System.Globalization.NumberFormatInfo();
                         before.NumberDecimalDigits = 1;
-                        return " " + Convert.ToString(value, before) + " ";
+                        return " " + value.ToString("F", before) + " ";
                     }
                     else
                     {
                         System.Globalization.NumberFormatInfo before = new System.Globalization.NumberFormatInfo();
                         before.NumberDecimalDigits = 2;
-                        return " " + Convert.ToString(value, before) + " ";
+                        return " " + value.ToString("F", before) + " ";
                     }
                 }
             }

@@ -174,6 +174,7 @@ namespace DorveLia.FloatingWindows {
                     // compares target and method.
                     delWindow.event_MouseUpEvent -= new FloatingWindowMouseUpEvent(newWindow_event_MouseUpEvent);
                     delWindow.LocationChanged -= new EventHandler(newWindow_LocationChanged);
+                    delWindow.event_FloatingWindowToTabReuqest -= new FloatingWindowToTabRequest(newWindow_event_FloatingWindowToTabReuqest);
                     objWindowList.Remove(delWindow);
                     if (event_CollectionChanged != null) event_CollectionChanged(this, new EventArgs());
                 } catch {

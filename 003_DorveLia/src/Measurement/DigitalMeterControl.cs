@@ -270,7 +270,7 @@ namespace DorveLia.Measurement
 
                         // Round display value
                         if (this.Digits == 0)
-                            Str_Value = ((int)display_value).ToString("D");
+                            Str_Value = String.Format("{0:0}", display_value);
                         else if (this.Digits == 1)
                             Str_Value = String.Format("{0:0.0}", display_value);
                         else if (this.Digits == 2)
@@ -310,8 +310,12 @@ namespace DorveLia.Measurement
                                 // Cut it  to max. of 7 chars (+ points)
                                 number_of_chars = 7;
                                 // The cut length includes the points, so they are not counted
-                                // against the seven cells.
-                                temp0 = temp0.Substring(0, number_of_chars+number_of_points);
+                                // against the seven cells. A whole part wider than the seven cells
+                                // would show a value many times smaller, so it is shown as dashes.
+                                if (temp0.Split('.', ',')[0].Length > 7)
+                                    temp0 = new String('-', number_of_chars);
+                                else
+                                    temp0 = temp0.Substring(0, number_of_chars+number_of_points);
                             }                            
 
                             // Align string right

@@ -237,7 +237,7 @@ namespace DorveLia.Measurement
 
         /// <summary>
         /// Shared callback for every property that changes the scale geometry or colours. It
-        /// rebuilds all tick elements.
+        /// clamps Value again to the current bounds and rebuilds all tick elements.
         /// </summary>
         private static void OnInvalidateTicks(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
@@ -246,6 +246,7 @@ namespace DorveLia.Measurement
             if (instrument == null)
                 return;
 
+            instrument.CoerceValue(ValueProperty);
             instrument.RenderTicks();
         }
 
@@ -290,9 +291,9 @@ namespace DorveLia.Measurement
 
                     AnimationClock clock = animation.CreateClock();
 
-                    // Compose hands off from the needle's current animated angle, so rapid updates
-                    // move smoothly instead of jumping.
-                    mValueRotation.ApplyAnimationClock(RotateTransform.AngleProperty, clock, HandoffBehavior.Compose);
+                    // SnapshotAndReplace hands off from the needle's current animated angle, so rapid
+                    // updates move smoothly instead of jumping, and replaces the earlier clock.
+                    mValueRotation.ApplyAnimationClock(RotateTransform.AngleProperty, clock, HandoffBehavior.SnapshotAndReplace);
                 }
 
                 if (mPointer != null)
@@ -522,8 +523,8 @@ namespace DorveLia.Measurement
                         myTickLine.Y2 = 46;
                         myTickLine.StrokeThickness = 1;
                     }
-                    else if (Tick % (Scaling / 4) == 0
-                        && Scaling % 4 == 0)
+                    else if (Scaling % 4 == 0
+                        && Tick % (Scaling / 4) == 0)
                     {
                         myTickLine.Y1 = 56;
                         myTickLine.Y2 = 51;
@@ -551,7 +552,9 @@ namespace DorveLia.Measurement
 
                     // Step size depends on the span: up to 300 steps by 1, up to 1000 by 5, from
                     // 1001 to 9999 by 10, and from 10000 up by 100. Ticks between steps are never
-                    // visited, so the modulus tests above only see multiples of the step.
+                    // visited, so the modulus tests above only see multiples of the step. A step
+                    // past Maximum stops on Maximum, so the scale always ends there.
+                    int tPreviousTick = Tick;
                     if (Maximum - Minimum <= 300)
                         Tick++;
                     else
@@ -566,6 +569,8 @@ namespace DorveLia.Measurement
                                 Tick = Tick + 10;
                         }
                     }
+                    if (tPreviousTick < Maximum && Tick > Maximum)
+                        Tick = Maximum;
                 }
                 // The arc is added last, so it draws over the ticks.
                 ScaleArcPathGeometry.Figures.Add(ScaleArcPathFigure);
