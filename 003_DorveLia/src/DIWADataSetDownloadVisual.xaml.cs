@@ -62,11 +62,11 @@ namespace DorveLia
     {
       add
       {
-        this.AddHandler(DIWADataSetDownloadVisual.DownloadEvent, (Delegate) value);
+        this.AddHandler(DIWADataSetDownloadVisual.DownloadEvent, value);
       }
       remove
       {
-        this.RemoveHandler(DIWADataSetDownloadVisual.DownloadEvent, (Delegate) value);
+        this.RemoveHandler(DIWADataSetDownloadVisual.DownloadEvent, value);
       }
     }
 
@@ -74,11 +74,11 @@ namespace DorveLia
     {
       add
       {
-        this.AddHandler(DIWADataSetDownloadVisual.LoaderSelectionEvent, (Delegate) value);
+        this.AddHandler(DIWADataSetDownloadVisual.LoaderSelectionEvent, value);
       }
       remove
       {
-        this.RemoveHandler(DIWADataSetDownloadVisual.LoaderSelectionEvent, (Delegate) value);
+        this.RemoveHandler(DIWADataSetDownloadVisual.LoaderSelectionEvent, value);
       }
     }
 
@@ -86,11 +86,11 @@ namespace DorveLia
     {
       add
       {
-        this.AddHandler(DIWADataSetDownloadVisual.SoftwareSelectionEvent, (Delegate) value);
+        this.AddHandler(DIWADataSetDownloadVisual.SoftwareSelectionEvent, value);
       }
       remove
       {
-        this.RemoveHandler(DIWADataSetDownloadVisual.SoftwareSelectionEvent, (Delegate) value);
+        this.RemoveHandler(DIWADataSetDownloadVisual.SoftwareSelectionEvent, value);
       }
     }
 
@@ -98,11 +98,11 @@ namespace DorveLia
     {
       add
       {
-        this.AddHandler(DIWADataSetDownloadVisual.FullForcedDownloadCheckedEvent, (Delegate) value);
+        this.AddHandler(DIWADataSetDownloadVisual.FullForcedDownloadCheckedEvent, value);
       }
       remove
       {
-        this.RemoveHandler(DIWADataSetDownloadVisual.FullForcedDownloadCheckedEvent, (Delegate) value);
+        this.RemoveHandler(DIWADataSetDownloadVisual.FullForcedDownloadCheckedEvent, value);
       }
     }
 
@@ -110,11 +110,11 @@ namespace DorveLia
     {
       add
       {
-        this.AddHandler(DIWADataSetDownloadVisual.FullForcedDownloadUnCheckedEvent, (Delegate) value);
+        this.AddHandler(DIWADataSetDownloadVisual.FullForcedDownloadUnCheckedEvent, value);
       }
       remove
       {
-        this.RemoveHandler(DIWADataSetDownloadVisual.FullForcedDownloadUnCheckedEvent, (Delegate) value);
+        this.RemoveHandler(DIWADataSetDownloadVisual.FullForcedDownloadUnCheckedEvent, value);
       }
     }
 
@@ -168,7 +168,7 @@ namespace DorveLia
       }
       set
       {
-        this.SetValue(DIWADataSetDownloadVisual.ToolTipHexFileAvailableProperty, (object) value);
+        this.SetValue(DIWADataSetDownloadVisual.ToolTipHexFileAvailableProperty, value);
       }
     }
 
@@ -180,7 +180,7 @@ namespace DorveLia
       }
       set
       {
-        this.SetValue(DIWADataSetDownloadVisual.ToolTipHexFileNotAvailableProperty, (object) value);
+        this.SetValue(DIWADataSetDownloadVisual.ToolTipHexFileNotAvailableProperty, value);
       }
     }
 
@@ -270,7 +270,7 @@ namespace DorveLia
       }
       set
       {
-        this.SetValue(DIWADataSetDownloadVisual.CommunicationVisualStateProperty, (object) value);
+        this.SetValue(DIWADataSetDownloadVisual.CommunicationVisualStateProperty, value);
       }
     }
 
@@ -345,7 +345,7 @@ namespace DorveLia
       }
       set
       {
-        this.SetValue(DIWADataSetDownloadVisual.LoaderNameProperty, (object) value);
+        this.SetValue(DIWADataSetDownloadVisual.LoaderNameProperty, value);
       }
     }
 
@@ -366,7 +366,7 @@ namespace DorveLia
       }
       set
       {
-        this.SetValue(DIWADataSetDownloadVisual.SoftwareNameProperty, (object) value);
+        this.SetValue(DIWADataSetDownloadVisual.SoftwareNameProperty, value);
       }
     }
 
@@ -384,7 +384,7 @@ namespace DorveLia
       }
       set
       {
-        this.SetValue(DIWADataSetDownloadVisual.DataSetNameProperty, (object) value);
+        this.SetValue(DIWADataSetDownloadVisual.DataSetNameProperty, value);
       }
     }
 
@@ -402,7 +402,7 @@ namespace DorveLia
       }
       set
       {
-        this.SetValue(DIWADataSetDownloadVisual.DataSetInfoProperty, (object) value);
+        this.SetValue(DIWADataSetDownloadVisual.DataSetInfoProperty, value);
       }
     }
 
@@ -420,7 +420,7 @@ namespace DorveLia
       }
       set
       {
-        this.SetValue(DIWADataSetDownloadVisual.DataSetEngineInfoProperty, (object) value);
+        this.SetValue(DIWADataSetDownloadVisual.DataSetEngineInfoProperty, value);
       }
     }
 
@@ -438,7 +438,7 @@ namespace DorveLia
       }
       set
       {
-        this.SetValue(DIWADataSetDownloadVisual.DataSetVehicleInfoProperty, (object) value);
+        this.SetValue(DIWADataSetDownloadVisual.DataSetVehicleInfoProperty, value);
       }
     }
 
@@ -456,7 +456,7 @@ namespace DorveLia
       }
       set
       {
-        this.SetValue(DIWADataSetDownloadVisual.LoaderIsInECUProperty, (object) value);
+        this.SetValue(DIWADataSetDownloadVisual.LoaderIsInECUProperty, value);
       }
     }
 
@@ -487,7 +487,7 @@ namespace DorveLia
       }
       set
       {
-        this.SetValue(DIWADataSetDownloadVisual.SoftwareIsInECUProperty, (object) value);
+        this.SetValue(DIWADataSetDownloadVisual.SoftwareIsInECUProperty, value);
       }
     }
 
@@ -514,7 +514,7 @@ namespace DorveLia
       }
       set
       {
-        this.SetValue(DIWADataSetDownloadVisual.DataSetIsInECUProperty, (object) value);
+        this.SetValue(DIWADataSetDownloadVisual.DataSetIsInECUProperty, value);
       }
     }
 
@@ -541,7 +541,7 @@ namespace DorveLia
       }
       set
       {
-        this.SetValue(DIWADataSetDownloadVisual.LoaderIsValidProperty, (object) value);
+        this.SetValue(DIWADataSetDownloadVisual.LoaderIsValidProperty, value);
       }
     }
 
@@ -558,15 +558,15 @@ namespace DorveLia
       {
         ((DIWADataSetDownloadVisual) d).LoaderIsValidBigX.Opacity = 0.0;
         ((DIWADataSetDownloadVisual) d).LoaderIsInValidok.Opacity = 1.0;
-        ((DIWADataSetDownloadVisual) d).LoaderIsValidBigX.ToolTip = (object) ((DIWADataSetDownloadVisual) d).TXTfileIsAvailable;
-        ((DIWADataSetDownloadVisual) d).LoaderIsInValidok.ToolTip = (object) ((DIWADataSetDownloadVisual) d).TXTfileIsAvailable;
+        ((DIWADataSetDownloadVisual) d).LoaderIsValidBigX.ToolTip = ((DIWADataSetDownloadVisual) d).TXTfileIsAvailable;
+        ((DIWADataSetDownloadVisual) d).LoaderIsInValidok.ToolTip = ((DIWADataSetDownloadVisual) d).TXTfileIsAvailable;
       }
       else
       {
         ((DIWADataSetDownloadVisual) d).LoaderIsValidBigX.Opacity = 1.0;
         ((DIWADataSetDownloadVisual) d).LoaderIsInValidok.Opacity = 0.0;
-        ((DIWADataSetDownloadVisual) d).LoaderIsValidBigX.ToolTip = (object) ((DIWADataSetDownloadVisual) d).TXTfileIsNotAvailable;
-        ((DIWADataSetDownloadVisual) d).LoaderIsInValidok.ToolTip = (object) ((DIWADataSetDownloadVisual) d).TXTfileIsNotAvailable;
+        ((DIWADataSetDownloadVisual) d).LoaderIsValidBigX.ToolTip = ((DIWADataSetDownloadVisual) d).TXTfileIsNotAvailable;
+        ((DIWADataSetDownloadVisual) d).LoaderIsInValidok.ToolTip = ((DIWADataSetDownloadVisual) d).TXTfileIsNotAvailable;
       }
     }
 
@@ -578,7 +578,7 @@ namespace DorveLia
       }
       set
       {
-        this.SetValue(DIWADataSetDownloadVisual.SoftwareIsValidProperty, (object) value);
+        this.SetValue(DIWADataSetDownloadVisual.SoftwareIsValidProperty, value);
       }
     }
 
@@ -593,15 +593,15 @@ namespace DorveLia
       {
         ((DIWADataSetDownloadVisual) d).SoftwareIsValidBigX.Opacity = 0.0;
         ((DIWADataSetDownloadVisual) d).SoftwareIsValidok.Opacity = 1.0;
-        ((DIWADataSetDownloadVisual) d).SoftwareIsValidBigX.ToolTip = (object) ((DIWADataSetDownloadVisual) d).TXTfileIsAvailable;
-        ((DIWADataSetDownloadVisual) d).SoftwareIsValidok.ToolTip = (object) ((DIWADataSetDownloadVisual) d).TXTfileIsAvailable;
+        ((DIWADataSetDownloadVisual) d).SoftwareIsValidBigX.ToolTip = ((DIWADataSetDownloadVisual) d).TXTfileIsAvailable;
+        ((DIWADataSetDownloadVisual) d).SoftwareIsValidok.ToolTip = ((DIWADataSetDownloadVisual) d).TXTfileIsAvailable;
       }
       else
       {
         ((DIWADataSetDownloadVisual) d).SoftwareIsValidBigX.Opacity = 1.0;
         ((DIWADataSetDownloadVisual) d).SoftwareIsValidok.Opacity = 0.0;
-        ((DIWADataSetDownloadVisual) d).SoftwareIsValidBigX.ToolTip = (object) ((DIWADataSetDownloadVisual) d).TXTfileIsNotAvailable;
-        ((DIWADataSetDownloadVisual) d).SoftwareIsValidok.ToolTip = (object) ((DIWADataSetDownloadVisual) d).TXTfileIsNotAvailable;
+        ((DIWADataSetDownloadVisual) d).SoftwareIsValidBigX.ToolTip = ((DIWADataSetDownloadVisual) d).TXTfileIsNotAvailable;
+        ((DIWADataSetDownloadVisual) d).SoftwareIsValidok.ToolTip = ((DIWADataSetDownloadVisual) d).TXTfileIsNotAvailable;
       }
     }
 
@@ -613,7 +613,7 @@ namespace DorveLia
       }
       set
       {
-        this.SetValue(DIWADataSetDownloadVisual.DataSetIsValidProperty, (object) value);
+        this.SetValue(DIWADataSetDownloadVisual.DataSetIsValidProperty, value);
       }
     }
 
@@ -628,15 +628,15 @@ namespace DorveLia
       {
         ((DIWADataSetDownloadVisual) d).DataSetIsValidBigX.Opacity = 0.0;
         ((DIWADataSetDownloadVisual) d).DataSetIsValidok.Opacity = 1.0;
-        ((DIWADataSetDownloadVisual) d).DataSetIsValidok.ToolTip = (object) ((DIWADataSetDownloadVisual) d).TXTfileIsAvailable;
-        ((DIWADataSetDownloadVisual) d).DataSetIsValidBigX.ToolTip = (object) ((DIWADataSetDownloadVisual) d).TXTfileIsAvailable;
+        ((DIWADataSetDownloadVisual) d).DataSetIsValidok.ToolTip = ((DIWADataSetDownloadVisual) d).TXTfileIsAvailable;
+        ((DIWADataSetDownloadVisual) d).DataSetIsValidBigX.ToolTip = ((DIWADataSetDownloadVisual) d).TXTfileIsAvailable;
       }
       else
       {
         ((DIWADataSetDownloadVisual) d).DataSetIsValidBigX.Opacity = 1.0;
         ((DIWADataSetDownloadVisual) d).DataSetIsValidok.Opacity = 0.0;
-        ((DIWADataSetDownloadVisual) d).DataSetIsValidok.ToolTip = (object) ((DIWADataSetDownloadVisual) d).TXTfileIsNotAvailable;
-        ((DIWADataSetDownloadVisual) d).DataSetIsValidBigX.ToolTip = (object) ((DIWADataSetDownloadVisual) d).TXTfileIsNotAvailable;
+        ((DIWADataSetDownloadVisual) d).DataSetIsValidok.ToolTip = ((DIWADataSetDownloadVisual) d).TXTfileIsNotAvailable;
+        ((DIWADataSetDownloadVisual) d).DataSetIsValidBigX.ToolTip = ((DIWADataSetDownloadVisual) d).TXTfileIsNotAvailable;
       }
     }
 
@@ -648,7 +648,7 @@ namespace DorveLia
       }
       set
       {
-        this.SetValue(DIWADataSetDownloadVisual.LoaderSelectionIsEnableProperty, (object) value);
+        this.SetValue(DIWADataSetDownloadVisual.LoaderSelectionIsEnableProperty, value);
       }
     }
 
@@ -670,7 +670,7 @@ namespace DorveLia
       }
       set
       {
-        this.SetValue(DIWADataSetDownloadVisual.SoftwareSelectionIsEnableProperty, (object) value);
+        this.SetValue(DIWADataSetDownloadVisual.SoftwareSelectionIsEnableProperty, value);
       }
     }
 
@@ -688,7 +688,7 @@ namespace DorveLia
       }
       set
       {
-        this.SetValue(DIWADataSetDownloadVisual.ProgressBarLoaderIsEnableProperty, (object) value);
+        this.SetValue(DIWADataSetDownloadVisual.ProgressBarLoaderIsEnableProperty, value);
       }
     }
 
@@ -700,7 +700,7 @@ namespace DorveLia
       }
       set
       {
-        this.SetValue(DIWADataSetDownloadVisual.ProgressBarSoftwareIsEnableProperty, (object) value);
+        this.SetValue(DIWADataSetDownloadVisual.ProgressBarSoftwareIsEnableProperty, value);
       }
     }
 
@@ -718,7 +718,7 @@ namespace DorveLia
       }
       set
       {
-        this.SetValue(DIWADataSetDownloadVisual.ProgressBarDataSetIsEnableProperty, (object) value);
+        this.SetValue(DIWADataSetDownloadVisual.ProgressBarDataSetIsEnableProperty, value);
       }
     }
 
@@ -746,7 +746,7 @@ namespace DorveLia
       }
       set
       {
-        this.SetValue(DIWADataSetDownloadVisual.ProgressBarLoaderValueProperty, (object) value);
+        this.SetValue(DIWADataSetDownloadVisual.ProgressBarLoaderValueProperty, value);
       }
     }
 
@@ -758,7 +758,7 @@ namespace DorveLia
       }
       set
       {
-        this.SetValue(DIWADataSetDownloadVisual.ProgressBarSoftwareValueProperty, (object) value);
+        this.SetValue(DIWADataSetDownloadVisual.ProgressBarSoftwareValueProperty, value);
       }
     }
 
@@ -770,7 +770,7 @@ namespace DorveLia
       }
       set
       {
-        this.SetValue(DIWADataSetDownloadVisual.ProgressBarDataSetValueProperty, (object) value);
+        this.SetValue(DIWADataSetDownloadVisual.ProgressBarDataSetValueProperty, value);
       }
     }
 
@@ -803,7 +803,7 @@ namespace DorveLia
       }
       set
       {
-        this.SetValue(DIWADataSetDownloadVisual.EnableDownloadProperty, (object) value);
+        this.SetValue(DIWADataSetDownloadVisual.EnableDownloadProperty, value);
       }
     }
 
@@ -825,7 +825,7 @@ namespace DorveLia
       }
       set
       {
-        this.SetValue(DIWADataSetDownloadVisual.EnableFullDownloadCBProperty, (object) value);
+        this.SetValue(DIWADataSetDownloadVisual.EnableFullDownloadCBProperty, value);
       }
     }
 
@@ -837,7 +837,7 @@ namespace DorveLia
       }
       set
       {
-        this.SetValue(DIWADataSetDownloadVisual.FullDownloadForcedProperty, (object) value);
+        this.SetValue(DIWADataSetDownloadVisual.FullDownloadForcedProperty, value);
       }
     }
 

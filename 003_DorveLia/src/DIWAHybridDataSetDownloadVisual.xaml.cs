@@ -345,7 +345,7 @@ namespace DorveLia
             // The cast is safe for any value, since the property is registered as string; a null
             // value stays null.
             string str = (string)e.NewValue;
-            ((DIWAHybridDataSetDownloadVisual)(d)).TXTfileIsAvailable = (string)str;
+            ((DIWAHybridDataSetDownloadVisual)(d)).TXTfileIsAvailable = str;
         }
 
         public static readonly DependencyProperty ToolTipHexFileNotAvailableProperty =
@@ -359,7 +359,7 @@ namespace DorveLia
         public static void OnToolTipHexFileNotAvailablePropertyChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
             string str = (string)e.NewValue;
-            ((DIWAHybridDataSetDownloadVisual)(d)).TXTfileIsNotAvailable = (string)str;
+            ((DIWAHybridDataSetDownloadVisual)(d)).TXTfileIsNotAvailable = str;
         }
 
         /// <summary>
@@ -454,7 +454,7 @@ namespace DorveLia
         public static void OnLoaderNamePropertyChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
             string str = (string)e.NewValue;
-            ((DIWAHybridDataSetDownloadVisual)(d)).TBLoadListLoader.Text = (string)str;
+            ((DIWAHybridDataSetDownloadVisual)(d)).TBLoadListLoader.Text = str;
         }
 
         public static readonly DependencyProperty SoftwareNameProperty =
@@ -465,7 +465,7 @@ namespace DorveLia
         public static void OnSoftwareNamePropertyChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
             string str = (string)e.NewValue;
-            ((DIWAHybridDataSetDownloadVisual)(d)).TBLoadListSoftware.Text = (string)str;
+            ((DIWAHybridDataSetDownloadVisual)(d)).TBLoadListSoftware.Text = str;
         }
 
         public static readonly DependencyProperty SCSoftwareNameProperty =
@@ -476,7 +476,7 @@ namespace DorveLia
         public static void OnSCSoftwareNamePropertyChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
             string str = (string)e.NewValue;
-            ((DIWAHybridDataSetDownloadVisual)(d)).TBLoadListSCSoftware.Text = (string)str;
+            ((DIWAHybridDataSetDownloadVisual)(d)).TBLoadListSCSoftware.Text = str;
         }
 
         public static readonly DependencyProperty DataSetNameProperty =
@@ -487,7 +487,7 @@ namespace DorveLia
         public static void OnDataSetNamePropertyChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
             string str = (string)e.NewValue;
-            ((DIWAHybridDataSetDownloadVisual)(d)).TBLoadListDataSet.Text = (string)str;
+            ((DIWAHybridDataSetDownloadVisual)(d)).TBLoadListDataSet.Text = str;
         }
 
 

@@ -69,7 +69,7 @@ namespace DorveLia
             // Mindestens eine Spalte
             if (NrOfPossibleColumns < 1) NrOfPossibleColumns = 1;
             // Wie viele Reihen pro Spalte
-            NrOfRows = (int)Math.Ceiling((double)this.Children.Count / (double)NrOfPossibleColumns);
+            NrOfRows = (int)Math.Ceiling((double)this.Children.Count / NrOfPossibleColumns);
 
             // Übergib die allgemeine Größe stellvertrtend
             return new Size(MaxWidth * NrOfPossibleColumns, MaxHeight * NrOfRows);

@@ -22,11 +22,11 @@ namespace DorveLia.Charting
         public static DependencyProperty ChartsProperty = DependencyProperty.Register("Charts", typeof(List<XYGraph>), typeof(XYChart));
 
         public static readonly DependencyProperty FrameBorderBrushProperty = DependencyProperty.Register("FrameBorderBrush", typeof(Brush), typeof(XYChart),
-                                                                                new UIPropertyMetadata(new SolidColorBrush(Color.FromRgb((byte)102, (byte)102, (byte)102))));
+                                                                                new UIPropertyMetadata(new SolidColorBrush(Color.FromRgb(102, 102, 102))));
 
 
         public static readonly DependencyProperty FrameBackgroundBrushProperty = DependencyProperty.Register("FrameBackgroundBrush", typeof(Brush), typeof(XYChart),
-                                                                                new UIPropertyMetadata(new SolidColorBrush(Color.FromRgb((byte)255, (byte)255, (byte)255))));
+                                                                                new UIPropertyMetadata(new SolidColorBrush(Color.FromRgb(255, 255, 255))));
 
 
         public static readonly DependencyProperty FrameBorderThicknessProperty = DependencyProperty.Register("FrameBorderThickness", typeof(double), typeof(XYChart),
@@ -34,7 +34,7 @@ namespace DorveLia.Charting
 
 
         public static readonly DependencyProperty XAxisBrushProperty = DependencyProperty.Register("XAxisBrush", typeof(Brush), typeof(XYChart),
-                                                                                new UIPropertyMetadata(new SolidColorBrush(Color.FromRgb((byte)102, (byte)102, (byte)102))));
+                                                                                new UIPropertyMetadata(new SolidColorBrush(Color.FromRgb(102, 102, 102))));
 
 
 
@@ -42,7 +42,7 @@ namespace DorveLia.Charting
                                                                                 new UIPropertyMetadata(1.0));
 
         public static readonly DependencyProperty YAxisBrushProperty = DependencyProperty.Register("YAxisBrush", typeof(Brush), typeof(XYChart),
-                                                                                new UIPropertyMetadata(new SolidColorBrush(Color.FromRgb((byte)102, (byte)102, (byte)102))));
+                                                                                new UIPropertyMetadata(new SolidColorBrush(Color.FromRgb(102, 102, 102))));
 
         public static readonly DependencyProperty YAxisThicknessProperty = DependencyProperty.Register("YAxisThickness", typeof(double), typeof(XYChart),
                                                                                 new UIPropertyMetadata(1.0));
@@ -62,7 +62,7 @@ namespace DorveLia.Charting
         public static readonly DependencyProperty IdentifiersFontSizeProperty = DependencyProperty.Register("IdentifiersFontSize", typeof(double), typeof(XYChart), new UIPropertyMetadata(10.0));
 
         public static readonly DependencyProperty IdentifiersForegroundProperty = DependencyProperty.Register("IdentifiersForeground", typeof(Brush), typeof(XYChart),
-                                                                                  new UIPropertyMetadata(new SolidColorBrush(Color.FromRgb((byte)102, (byte)102, (byte)102))));
+                                                                                  new UIPropertyMetadata(new SolidColorBrush(Color.FromRgb(102, 102, 102))));
 
 
         public static readonly DependencyProperty NrOfIdentifiersXAxisProperty = DependencyProperty.Register("NrOfIdentifiersXAxis", typeof(int), typeof(XYChart), new UIPropertyMetadata(4));

@@ -23,7 +23,7 @@ namespace DorveLia.Measurement
         static DigitalIOControl()
         {
             LabelProperty = DependencyProperty.Register("Label", typeof(string), typeof(DigitalIOControl),
-                                             new UIPropertyMetadata((string)"Name", new PropertyChangedCallback(OnValidateLabel)));
+                                             new UIPropertyMetadata("Name", new PropertyChangedCallback(OnValidateLabel)));
                                              
             PortNameProperty = DependencyProperty.Register("PortName", typeof(string), typeof(DigitalIOControl),
                                              new PropertyMetadata(new PropertyChangedCallback(OnPortNameChanged)));

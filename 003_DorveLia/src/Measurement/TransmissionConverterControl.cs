@@ -14,7 +14,7 @@ namespace DorveLia.Measurement
         public static readonly DependencyProperty TimeLabelProperty;
         static TransmissionConverterControl()
         {
-            FillingLevelProperty = DependencyProperty.Register("FillingLevel",  typeof(int), typeof(TransmissionConverterControl), new UIPropertyMetadata((int)90, new PropertyChangedCallback(OnFillingLevelChanged), new CoerceValueCallback(OnCoerceFillingLevel)));
+            FillingLevelProperty = DependencyProperty.Register("FillingLevel",  typeof(int), typeof(TransmissionConverterControl), new UIPropertyMetadata(90, new PropertyChangedCallback(OnFillingLevelChanged), new CoerceValueCallback(OnCoerceFillingLevel)));
             TimeLabelProperty = DependencyProperty.Register("TimeLabel", typeof(string), typeof(TransmissionConverterControl), new UIPropertyMetadata("n.a."));
             DefaultStyleKeyProperty.OverrideMetadata(typeof(TransmissionConverterControl), new FrameworkPropertyMetadata(typeof(TransmissionConverterControl))); 
         }
