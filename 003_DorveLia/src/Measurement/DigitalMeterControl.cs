@@ -261,9 +261,9 @@ namespace DorveLia.Measurement
                         // DisplayScaling 0 the value stays 1234.
                         if (this.DisplayScaling != 0)
                         {
-                            // Both operands are converted to double, so the division keeps the
-                            // fraction instead of truncating as integer division would.
-                            display_value = ((double) this.Value)/((double)this.DisplayScaling);
+                            // Value is converted to double, so the division keeps the fraction
+                            // instead of truncating as integer division would.
+                            display_value = (double)this.Value / this.DisplayScaling;
                         }
                         else
                             display_value = this.Value;
@@ -292,9 +292,9 @@ namespace DorveLia.Measurement
                         {                            
                             // The string is upper-cased because the cells display capital letters.
                             // This matters for an exponent such as "1E+20".
-                            String temp0 = Str_Value.ToUpper();  
+                            String displayText = Str_Value.ToUpper();  
                             
-                            foreach(char ch in temp0)
+                            foreach(char ch in displayText)
                             {
                                 // Both '.' and ',' count as the decimal point, because
                                 // String.Format follows the current culture's separator.
@@ -312,10 +312,10 @@ namespace DorveLia.Measurement
                                 // The cut length includes the points, so they are not counted
                                 // against the seven cells. A whole part wider than the seven cells
                                 // would show a value many times smaller, so it is shown as dashes.
-                                if (temp0.Split('.', ',')[0].Length > 7)
-                                    temp0 = new String('-', number_of_chars);
+                                if (displayText.Split('.', ',')[0].Length > 7)
+                                    displayText = new String('-', number_of_chars);
                                 else
-                                    temp0 = temp0.Substring(0, number_of_chars+number_of_points);
+                                    displayText = displayText.Substring(0, number_of_chars+number_of_points);
                             }                            
 
                             // Align string right
@@ -324,30 +324,30 @@ namespace DorveLia.Measurement
                             // Example: "123.4" has 4 characters, so start_dis_digit begins at 3.
                             // DIGIT4='1', DIGIT5='2', DIGIT6='3'; the point lights DIGIT6's point;
                             // DIGIT7='4'.
-                            if (temp0 != null)
+                            if (displayText != null)
                             {
                                 // Loop through string chars
-                                foreach (char temp00 in temp0)
+                                foreach (char ch in displayText)
                                 {                                 
                                     // A leading minus sign is not a point, so it takes a cell like
                                     // a digit does.
-                                    if ((temp00 != '.') && (temp00 != ','))
+                                    if ((ch != '.') && (ch != ','))
                                     {
                                         // Assign char to display segment
                                         if (start_dis_digit == 0)
-                                            this.mDIGIT1.Character = temp00;
+                                            this.mDIGIT1.Character = ch;
                                         if (start_dis_digit == 1)
-                                            this.mDIGIT2.Character = temp00;
+                                            this.mDIGIT2.Character = ch;
                                         if (start_dis_digit == 2)
-                                            this.mDIGIT3.Character = temp00;
+                                            this.mDIGIT3.Character = ch;
                                         if (start_dis_digit == 3)
-                                            this.mDIGIT4.Character = temp00;
+                                            this.mDIGIT4.Character = ch;
                                         if (start_dis_digit == 4)
-                                            this.mDIGIT5.Character = temp00;
+                                            this.mDIGIT5.Character = ch;
                                         if (start_dis_digit == 5)
-                                            this.mDIGIT6.Character = temp00;
+                                            this.mDIGIT6.Character = ch;
                                         if (start_dis_digit == 6)
-                                            this.mDIGIT7.Character = temp00;
+                                            this.mDIGIT7.Character = ch;
 
                                         // The cell index moves forward only for characters, never
                                         // for points.
@@ -420,12 +420,11 @@ namespace DorveLia.Measurement
                     }                    					
 				}
             }
-            catch (Exception caught0)
+            catch (Exception ex)
             {                
                 // Rendering errors are logged and not rethrown, so a bad value cannot break the
                 // WPF render or property-change pass.
-                Logger Log0 = new Logger();
-                Log0.Log(caught0);
+                new Logger().Log(ex);
             }
 
 		}

@@ -239,9 +239,9 @@ namespace DorveLia.Measurement
 	                    {
 		                    // The text is upper-cased because the cells display capital letters.
 		                    // Example: "Ok" is shown as "OK".
-		                    String Msg_Temp0 = this.Message.ToUpper();  
+		                    String messageText = this.Message.ToUpper();  
 		
-		                    foreach(char ch in Msg_Temp0)
+		                    foreach(char ch in messageText)
 		                    {
 			                    // Only '.' counts as a point here. A comma takes a cell like a
 			                    // letter does, unlike the numeric meter.
@@ -258,7 +258,7 @@ namespace DorveLia.Measurement
 			                    number_of_chars = 15;
 			                    // The cut length includes the points, so they are not counted
 			                    // against the fifteen cells.
-			                    Msg_Temp0 = Msg_Temp0.Substring(0, number_of_chars + number_of_points);
+			                    messageText = messageText.Substring(0, number_of_chars + number_of_points);
 		                    }
 		
 		                    // Align string right
@@ -267,44 +267,44 @@ namespace DorveLia.Measurement
 
 		                    // Example: "N.A." has 2 characters, so start_dis_digit begins at 13.
 		                    // DIGIT14='N' and its point; DIGIT15='A' and its point.
-		                    if (Msg_Temp0 != null)
+		                    if (messageText != null)
 		                    {
 			                    // Loop through string chars
-			                    foreach (char Msg_Temp00 in Msg_Temp0)
+			                    foreach (char ch in messageText)
 			                    {
-				                    if (Msg_Temp00 != '.')
+				                    if (ch != '.')
 				                    {
 					                    // Assign char to display segment
 					                    if (start_dis_digit == 0)
-						                    this.mDIGIT1.Character = Msg_Temp00;
+						                    this.mDIGIT1.Character = ch;
 					                    if (start_dis_digit == 1)
-						                    this.mDIGIT2.Character = Msg_Temp00;
+						                    this.mDIGIT2.Character = ch;
 					                    if (start_dis_digit == 2)
-						                    this.mDIGIT3.Character = Msg_Temp00;
+						                    this.mDIGIT3.Character = ch;
 					                    if (start_dis_digit == 3)
-						                    this.mDIGIT4.Character = Msg_Temp00;
+						                    this.mDIGIT4.Character = ch;
 					                    if (start_dis_digit == 4)
-						                    this.mDIGIT5.Character = Msg_Temp00;
+						                    this.mDIGIT5.Character = ch;
 					                    if (start_dis_digit == 5)
-						                    this.mDIGIT6.Character = Msg_Temp00;
+						                    this.mDIGIT6.Character = ch;
 					                    if (start_dis_digit == 6)
-						                    this.mDIGIT7.Character = Msg_Temp00;
+						                    this.mDIGIT7.Character = ch;
 					                    if (start_dis_digit == 7)
-						                    this.mDIGIT8.Character = Msg_Temp00;
+						                    this.mDIGIT8.Character = ch;
 					                    if (start_dis_digit == 8)
-						                    this.mDIGIT9.Character = Msg_Temp00;
+						                    this.mDIGIT9.Character = ch;
 					                    if (start_dis_digit == 9)
-						                    this.mDIGIT10.Character = Msg_Temp00;
+						                    this.mDIGIT10.Character = ch;
 					                    if (start_dis_digit == 10)
-						                    this.mDIGIT11.Character = Msg_Temp00;
+						                    this.mDIGIT11.Character = ch;
 					                    if (start_dis_digit == 11)
-						                    this.mDIGIT12.Character = Msg_Temp00;
+						                    this.mDIGIT12.Character = ch;
 					                    if (start_dis_digit == 12)
-						                    this.mDIGIT13.Character = Msg_Temp00;
+						                    this.mDIGIT13.Character = ch;
 					                    if (start_dis_digit == 13)
-						                    this.mDIGIT14.Character = Msg_Temp00;
+						                    this.mDIGIT14.Character = ch;
 					                    if (start_dis_digit == 14)
-						                    this.mDIGIT15.Character = Msg_Temp00;
+						                    this.mDIGIT15.Character = ch;
 
 					                    // The cell index moves forward only for characters, never
 					                    // for points.
