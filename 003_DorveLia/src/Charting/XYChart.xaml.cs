@@ -509,18 +509,18 @@ namespace DorveLia.Charting
                             IdentifierHeightX = PrintedTXTsize(PrintedTXT(MinYValue, MinYValue, MaxYValue), IdentifiersFontFamily, IdentifiersFontSize).Height;
 
                             // Check if the legend height has to be increased to length of the identifiers
-                            double Yangle = MaxXValue - MinXValue;
+                            double RangeX = MaxXValue - MinXValue;
                             // Pixels per x unit, estimated before the legend width is known. It is
                             // only used to decide how much of the label width must be reserved.
-                            double ScalingFactor = (MaxWidth - RangeLegendX - IdentifierWidthY) / Yangle;
+                            double EstimatedScalingX = (MaxWidth - RangeLegendX - IdentifierWidthY) / RangeX;
 
-                            double Xangle = MaxYValue - MinYValue;
+                            double RangeY = MaxYValue - MinYValue;
                             // Pixels per y unit, estimated the same way from the canvas height.
-                            double ScalingFactorX = (MaxHeight - RangeLegendY - IdentifierHeightX) / Xangle;
+                            double EstimatedScalingY = (MaxHeight - RangeLegendY - IdentifierHeightX) / RangeY;
 
                             // When negative x values already push the y axis right by more than
                             // the label width, the default 60 px legend width is kept.
-                            if ((MinXValue >= 0) || ((MinXValue < 0) && ((ScalingFactor * MinXValue) < IdentifierWidthY)))
+                            if ((MinXValue >= 0) || ((MinXValue < 0) && ((EstimatedScalingX * MinXValue) < IdentifierWidthY)))
                             {
                                 if (MinXValue >= 0)
                                 {
@@ -531,7 +531,7 @@ namespace DorveLia.Charting
                                     // Only the part of the label width that is not already covered
                                     // by the negative x span is reserved. For example, a 40 px
                                     // label and 30 px of negative span leave 10 px.
-                                    LegendWidthY = IdentifierWidthY - Math.Abs(ScalingFactor * MinXValue);
+                                    LegendWidthY = IdentifierWidthY - Math.Abs(EstimatedScalingX * MinXValue);
                                 }
                             }
 
@@ -541,7 +541,7 @@ namespace DorveLia.Charting
 
                             // The same reasoning is applied to the x-axis labels below the plot,
                             // using the negative y span.
-                            if ((MinYValue >= 0) || ((MinYValue < 0) && ((ScalingFactorX * MinYValue) < IdentifierHeightX)))
+                            if ((MinYValue >= 0) || ((MinYValue < 0) && ((EstimatedScalingY * MinYValue) < IdentifierHeightX)))
                             {
                                 if (MinYValue >= 0)
                                 {
@@ -549,7 +549,7 @@ namespace DorveLia.Charting
                                 }
                                 else
                                 {
-                                    LegendHeightX = IdentifierHeightX - Math.Abs(ScalingFactorX * MinYValue);
+                                    LegendHeightX = IdentifierHeightX - Math.Abs(EstimatedScalingY * MinYValue);
                                 }
                             }
 
@@ -1165,9 +1165,9 @@ namespace DorveLia.Charting
                         foreach (XYGraph ChartData in Charts)
                         {
                             // Draw the chart
-                            Path Chart1ScatterGraph = new Path();
-                            Chart1ScatterGraph.Stroke = ChartData.GraphColor;
-                            Chart1ScatterGraph.StrokeThickness = 1;
+                            Path GraphPath = new Path();
+                            GraphPath.Stroke = ChartData.GraphColor;
+                            GraphPath.StrokeThickness = 1;
 
                             PathFigure pFigGraph = new PathFigure();
                             
@@ -1306,10 +1306,10 @@ namespace DorveLia.Charting
 
                             PathGeometry pGeo = new PathGeometry();
                             pGeo.Figures = pFigureCol;
-                            Chart1ScatterGraph.Data = pGeo;
+                            GraphPath.Data = pGeo;
 
                             // Add Line pathes to the canvas
-                            TheCanvas.Children.Add(Chart1ScatterGraph);
+                            TheCanvas.Children.Add(GraphPath);
 
                             // Draw the datapoints
                             if (ChartData.ShowDatapoints)
@@ -1579,15 +1579,15 @@ namespace DorveLia.Charting
                     {
                         // The "F" format takes its digits from NumberDecimalDigits, with an
                         // invariant-style decimal point.
-                        System.Globalization.NumberFormatInfo before = new System.Globalization.NumberFormatInfo();
-                        before.NumberDecimalDigits = 1;
-                        return " " + value.ToString("F", before) + " ";
+                        System.Globalization.NumberFormatInfo numberFormat = new System.Globalization.NumberFormatInfo();
+                        numberFormat.NumberDecimalDigits = 1;
+                        return " " + value.ToString("F", numberFormat) + " ";
                     }
                     else
                     {
-                        System.Globalization.NumberFormatInfo before = new System.Globalization.NumberFormatInfo();
-                        before.NumberDecimalDigits = 2;
-                        return " " + value.ToString("F", before) + " ";
+                        System.Globalization.NumberFormatInfo numberFormat = new System.Globalization.NumberFormatInfo();
+                        numberFormat.NumberDecimalDigits = 2;
+                        return " " + value.ToString("F", numberFormat) + " ";
                     }
                 }
             }
