@@ -534,15 +534,14 @@ namespace DorveLia
                         // is hit for X in [120,220] and Y in [0,30].
                         GeneralTransform titleTrans = ((VALLAREXFloatingTabItem)objItem).TransformToAncestor(this);
                         System.Windows.Point titleTopLeft = titleTrans.Transform(new System.Windows.Point(0, 0));
-                        System.Windows.Point intervalTopLeft = titleTopLeft;
 
                         // These come from the item's cached integer header size, which is
                         // refreshed on its SizeChanged and so is truncated toward zero.
                         int iWidth = ((VALLAREXFloatingTabItem)objItem).HeaderWidth;
                         int iHeight = ((VALLAREXFloatingTabItem)objItem).HeaderHeight;
                         iTabHeaderHeight = iHeight;
-                        if (objMousePosition.X >= intervalTopLeft.X && objMousePosition.X <= intervalTopLeft.X + iWidth
-                            && objMousePosition.Y >= intervalTopLeft.Y && objMousePosition.Y <= intervalTopLeft.Y + iHeight)
+                        if (objMousePosition.X >= titleTopLeft.X && objMousePosition.X <= titleTopLeft.X + iWidth
+                            && objMousePosition.Y >= titleTopLeft.Y && objMousePosition.Y <= titleTopLeft.Y + iHeight)
                         {
                             bSortingOrOverTabHeader = true;
                             break;
@@ -646,29 +645,27 @@ namespace DorveLia
                 if (windowItem.Content != null)
                 {
                     // Erstelle das fensterio
-                    VALLAREXFloatingWindow obj = new VALLAREXFloatingWindow();
+                    VALLAREXFloatingWindow objWindow = new VALLAREXFloatingWindow();
 
                     // hole dir den Content des Tabs und lösche im selben Schritt sein FLeras
                     object objContent = windowItem.Content; 
                     // The content is detached from the tab before it is handed to the window; WPF
                     // does not allow one element to have two logical parents.
                     windowItem.Content = null;
-                    obj.SetContent(objContent);
-                    obj.Title = windowItem.Title;
-                    if(windowItem.TitelToolTip != null) obj.ToolTipBuffer = windowItem.TitelToolTip;
-                    if (windowItem.SpecialMemory != null) obj.SpecialMemory = windowItem.SpecialMemory;
-                    if (windowItem.ContentTyp != null) obj.ContentTyp = windowItem.ContentTyp; 
-                    obj.Width = 800;
-                    obj.Height = 600;
-                    // This value is always replaced by the setting on the next line.
-                    obj.Topmost = true;
-                    if (VALLAREX.BasicApplicationLayer.Settings.Settings.Instance.AllSettings.ReportingSets.ReportFloatingWindowTopMost) obj.Topmost = true;
-                    else obj.Topmost = false;
-                    obj.Show();
-                    obj.Focus();
+                    objWindow.SetContent(objContent);
+                    objWindow.Title = windowItem.Title;
+                    if(windowItem.TitelToolTip != null) objWindow.ToolTipBuffer = windowItem.TitelToolTip;
+                    if (windowItem.SpecialMemory != null) objWindow.SpecialMemory = windowItem.SpecialMemory;
+                    if (windowItem.ContentTyp != null) objWindow.ContentTyp = windowItem.ContentTyp; 
+                    objWindow.Width = 800;
+                    objWindow.Height = 600;
+                    if (VALLAREX.BasicApplicationLayer.Settings.Settings.Instance.AllSettings.ReportingSets.ReportFloatingWindowTopMost) objWindow.Topmost = true;
+                    else objWindow.Topmost = false;
+                    objWindow.Show();
+                    objWindow.Focus();
                     // Lets the new window follow the pointer while the mouse button is still down
                     // from the tab drag.
-                    obj.ActivateLeftMouseButtonClick();
+                    objWindow.ActivateLeftMouseButtonClick();
 
                     // Lösche die Referenz des Tabs auf das Window
                     ((VALLAREXFloatingTabItem)this.Items[0]).DraggingItem = null;
@@ -717,7 +714,6 @@ namespace DorveLia
 
                 // Mache das Fenster platt
                 window.Close();
-                window = null;
                 
                 // Hole den draggign memory wieder auf die Grundeinstellung
                 ResetDraggingMemory();

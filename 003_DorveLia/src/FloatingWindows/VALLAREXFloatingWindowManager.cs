@@ -192,9 +192,7 @@ namespace DorveLia.FloatingWindows {
                     }
                     // The mouse hook is stopped only after every window is closed. A single
                     // collection-changed event then covers the whole batch.
-                    MouseHookHandler m = new MouseHookHandler();
-                    m.StopHooking();
-                    m = null;
+                    new MouseHookHandler().StopHooking();
                     if (event_CollectionChanged != null) event_CollectionChanged(this, new EventArgs());
                 } catch {
                 }
@@ -216,7 +214,7 @@ namespace DorveLia.FloatingWindows {
 
                 // The event is raised only when the value actually changes. Passing null clears
                 // the dragging window.
-                if (!(thewindow == objActualDraggingWindow)) {
+                if (thewindow != objActualDraggingWindow) {
                     objActualDraggingWindow = thewindow;
                     try {
                         // Handler exceptions are swallowed, so the stored value stays updated even
