@@ -29,7 +29,7 @@ namespace DorveLia
         {
             try
             {
-                if (e.Key == Key.Return || e.Key == Key.Return)
+                if (e.Key == Key.Return)
                 {
                     TraversalRequest tr = new TraversalRequest
                                           (FocusNavigationDirection.Next);

@@ -21,7 +21,7 @@ namespace DorveLia
                     // Escape empties the field rather than undoing edits.
                     this.Text = "";
                 }
-                else if (e.Key == Key.Return || e.Key == Key.Return)
+                else if (e.Key == Key.Return)
                 {
                     this.MoveFocus(
                         new TraversalRequest(FocusNavigationDirection.Next));
