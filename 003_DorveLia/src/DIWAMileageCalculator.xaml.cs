@@ -257,7 +257,7 @@ namespace DorveLia
         {
             // Example with the defaults: 1,000,000 · 2π · 0.466 m / 5.866 ≈ 499,142 m, shown as
             // 499 km and 310 mi.
-            double fValue = 6.283185307179586 * iNumberOfRevolutions * fRdyn / (fIAxle * fIAngle) / 1000;
+            double fValue = 2 * Math.PI * iNumberOfRevolutions * fRdyn / (fIAxle * fIAngle) / 1000;
             // The Int64 casts truncate toward zero rather than round, so 499.9 shows as 499. Miles
             // come from the unrounded kilometres, not from the displayed value.
             Resultkm = ((Int64)fValue).ToString();
