@@ -221,7 +221,7 @@ namespace DorveLia
       this.DataSetIsValidBigX.Opacity = 1.0;
       this.DataSetIsValidok.Opacity = 0.0;
       this.LoaderIsValidBigX.Opacity = 1.0;
-      this.LoaderIsInValidok.Opacity = 0.0;
+      this.LoaderIsValidok.Opacity = 0.0;
       this.LoaderSelectionIsEnable = false;
       this.SoftwareSelectionIsEnable = false;
       this.SelectLoader.IsEnabled = false;
@@ -557,16 +557,16 @@ namespace DorveLia
       if (newValue)
       {
         ((DIWADataSetDownloadVisual) d).LoaderIsValidBigX.Opacity = 0.0;
-        ((DIWADataSetDownloadVisual) d).LoaderIsInValidok.Opacity = 1.0;
+        ((DIWADataSetDownloadVisual) d).LoaderIsValidok.Opacity = 1.0;
         ((DIWADataSetDownloadVisual) d).LoaderIsValidBigX.ToolTip = ((DIWADataSetDownloadVisual) d).TXTfileIsAvailable;
-        ((DIWADataSetDownloadVisual) d).LoaderIsInValidok.ToolTip = ((DIWADataSetDownloadVisual) d).TXTfileIsAvailable;
+        ((DIWADataSetDownloadVisual) d).LoaderIsValidok.ToolTip = ((DIWADataSetDownloadVisual) d).TXTfileIsAvailable;
       }
       else
       {
         ((DIWADataSetDownloadVisual) d).LoaderIsValidBigX.Opacity = 1.0;
-        ((DIWADataSetDownloadVisual) d).LoaderIsInValidok.Opacity = 0.0;
+        ((DIWADataSetDownloadVisual) d).LoaderIsValidok.Opacity = 0.0;
         ((DIWADataSetDownloadVisual) d).LoaderIsValidBigX.ToolTip = ((DIWADataSetDownloadVisual) d).TXTfileIsNotAvailable;
-        ((DIWADataSetDownloadVisual) d).LoaderIsInValidok.ToolTip = ((DIWADataSetDownloadVisual) d).TXTfileIsNotAvailable;
+        ((DIWADataSetDownloadVisual) d).LoaderIsValidok.ToolTip = ((DIWADataSetDownloadVisual) d).TXTfileIsNotAvailable;
       }
     }
 

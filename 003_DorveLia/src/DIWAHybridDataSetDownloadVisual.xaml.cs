@@ -599,16 +599,16 @@ namespace DorveLia
             if (t == true)
             {
                 ((DIWAHybridDataSetDownloadVisual)(d)).LoaderIsValidBigX.Opacity = 0;
-                ((DIWAHybridDataSetDownloadVisual)(d)).LoaderIsInValidok.Opacity = 1;
+                ((DIWAHybridDataSetDownloadVisual)(d)).LoaderIsValidok.Opacity = 1;
                 ((DIWAHybridDataSetDownloadVisual)(d)).LoaderIsValidBigX.ToolTip = ((DIWAHybridDataSetDownloadVisual)(d)).TXTfileIsAvailable;
-                ((DIWAHybridDataSetDownloadVisual)(d)).LoaderIsInValidok.ToolTip = ((DIWAHybridDataSetDownloadVisual)(d)).TXTfileIsAvailable;
+                ((DIWAHybridDataSetDownloadVisual)(d)).LoaderIsValidok.ToolTip = ((DIWAHybridDataSetDownloadVisual)(d)).TXTfileIsAvailable;
             }
             else
             {
                 ((DIWAHybridDataSetDownloadVisual)(d)).LoaderIsValidBigX.Opacity = 1;
-                ((DIWAHybridDataSetDownloadVisual)(d)).LoaderIsInValidok.Opacity = 0;
+                ((DIWAHybridDataSetDownloadVisual)(d)).LoaderIsValidok.Opacity = 0;
                 ((DIWAHybridDataSetDownloadVisual)(d)).LoaderIsValidBigX.ToolTip = ((DIWAHybridDataSetDownloadVisual)(d)).TXTfileIsNotAvailable;
-                ((DIWAHybridDataSetDownloadVisual)(d)).LoaderIsInValidok.ToolTip = ((DIWAHybridDataSetDownloadVisual)(d)).TXTfileIsNotAvailable;
+                ((DIWAHybridDataSetDownloadVisual)(d)).LoaderIsValidok.ToolTip = ((DIWAHybridDataSetDownloadVisual)(d)).TXTfileIsNotAvailable;
             }
 
         }
@@ -945,7 +945,7 @@ namespace DorveLia
             SCSoftwareIsValidBigX.Opacity = 1;
             DataSetIsValidok.Opacity = 0;
             LoaderIsValidBigX.Opacity = 1;
-            LoaderIsInValidok.Opacity = 0;
+            LoaderIsValidok.Opacity = 0;
 
             // Equal to the default, so no callback runs. The buttons are disabled directly in the
             // lines below.
