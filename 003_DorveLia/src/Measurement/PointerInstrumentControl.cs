@@ -472,11 +472,11 @@ namespace DorveLia.Measurement
                     // both before rotation.
                     Point TextCenter = tTransform.Transform(new Point(150, 30));
                     Point ARCCenter = tTransform.Transform(new Point(150, 56));
-                    Size TextLength = CalculateTextSize(tTickText.Text, tTickText.FontSize);
+                    Size TextSize = CalculateTextSize(tTickText.Text, tTickText.FontSize);
                     TranslateTransform textTransformTranslation = new TranslateTransform();
                     // Subtracting half the measured text size centres the label on its point.
-                    textTransformTranslation.X = TextCenter.X - (TextLength.Width / 2);
-                    textTransformTranslation.Y = TextCenter.Y - (TextLength.Height / 2) - 142;
+                    textTransformTranslation.X = TextCenter.X - (TextSize.Width / 2);
+                    textTransformTranslation.Y = TextCenter.Y - (TextSize.Height / 2) - 142;
                     tTickText.RenderTransform = textTransformTranslation;
                     tTickText.Foreground = this.Foreground;
                     tTickText.FontWeight = this.FontWeight;
@@ -606,12 +606,7 @@ namespace DorveLia.Measurement
                 tFontSize,
                 Foreground);
 
-            // New up a size variable with the height and width property
-            // of the FormattedText.
-
-            Size ModifiedTextSize = new Size(formattedText.Width, formattedText.Height);
-
-            return ModifiedTextSize;
+            return new Size(formattedText.Width, formattedText.Height);
         }
     }
 
