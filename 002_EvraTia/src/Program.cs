@@ -120,7 +120,7 @@ namespace EvraTia
             {
                 // An exception from the accessor skips any writes not yet done, so the layout may
                 // be only partly reset.
-                Console.WriteLine("Error! Display setting reset was not possible." + Environment.NewLine + ex.Message.ToString());
+                Console.WriteLine("Error! Display setting reset was not possible." + Environment.NewLine + ex.Message);
                 Console.ReadLine();
             }
         }

@@ -188,7 +188,7 @@ namespace DorveLia
             catch
             {
                 ((DIWAMileageCalculatorLogic)d).iNumberOfRevolutions = 0;
-                ((DIWAMileageCalculatorLogic)d).NumberOfRevolutions = 0.ToString();
+                ((DIWAMileageCalculatorLogic)d).NumberOfRevolutions = "0";
             }
             ((DIWAMileageCalculatorLogic)d).Calculate();
         }

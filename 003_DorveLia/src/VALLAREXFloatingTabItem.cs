@@ -187,7 +187,7 @@ namespace DorveLia
             {
                 // The header must be a VALLAREXFloatingTabItemHeader; any other header throws an
                 // invalid cast here.
-                return ((VALLAREXFloatingTabItemHeader)this.Header).label_TabTitle.Text.ToString();
+                return ((VALLAREXFloatingTabItemHeader)this.Header).label_TabTitle.Text;
             }
             set
             {
