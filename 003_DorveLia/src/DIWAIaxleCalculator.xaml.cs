@@ -27,7 +27,7 @@ namespace DorveLia
             // Rdyn keeps its last value.
             try
             {
-                (((DIWAIaxleCalculatorLogic)(this.FindResource("CalculatorLogic")))).Rdyn = (sender as ComboBox).SelectedValue.ToString();
+                ((DIWAIaxleCalculatorLogic)this.FindResource("CalculatorLogic")).Rdyn = (sender as ComboBox).SelectedValue.ToString();
             }
             catch
             {
