@@ -502,9 +502,9 @@ namespace DorveLia
         /// </summary>
         public static void OnLoaderIsInECUPropertyChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
-            bool t = (bool)e.NewValue;
+            bool newValue = (bool)e.NewValue;
             // true shows the tick and hides the cross. false does the reverse.
-            if (t == true)
+            if (newValue == true)
             {
                 ((DIWAHybridDataSetDownloadVisual)(d)).LoaderIsInECUBigX.Opacity = 0;
                 ((DIWAHybridDataSetDownloadVisual)(d)).LoaderIsInECUok.Opacity = 1;
@@ -524,8 +524,8 @@ namespace DorveLia
 
         public static void OnSoftwareIsInECUPropertyChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
-            bool t = (bool)e.NewValue;
-            if (t == true)
+            bool newValue = (bool)e.NewValue;
+            if (newValue == true)
             {
                 ((DIWAHybridDataSetDownloadVisual)(d)).SoftwareIsInECUBigX.Opacity = 0;
                 ((DIWAHybridDataSetDownloadVisual)(d)).SoftwareIsInECUok.Opacity = 1;
@@ -546,8 +546,8 @@ namespace DorveLia
 
         public static void OnSCSoftwareIsInECUPropertyChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
-            bool t = (bool)e.NewValue;
-            if (t == true)
+            bool newValue = (bool)e.NewValue;
+            if (newValue == true)
             {
                 ((DIWAHybridDataSetDownloadVisual)(d)).SCSoftwareIsInECUBigX.Opacity = 0;
                 ((DIWAHybridDataSetDownloadVisual)(d)).SCSoftwareIsInECUok.Opacity = 1;
@@ -567,8 +567,8 @@ namespace DorveLia
 
         public static void OnDataSetIsInECUPropertyChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
-            bool t = (bool)e.NewValue;
-            if (t == true)
+            bool newValue = (bool)e.NewValue;
+            if (newValue == true)
             {
                 ((DIWAHybridDataSetDownloadVisual)(d)).DataSetIsInECUBigX.Opacity = 0;
                 ((DIWAHybridDataSetDownloadVisual)(d)).DataSetIsInECUok.Opacity = 1;
@@ -593,10 +593,10 @@ namespace DorveLia
         /// </summary>
         public static void OnLoaderIsValidPropertyChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
-            bool t = (bool)e.NewValue;
+            bool newValue = (bool)e.NewValue;
             // Uses the available-file text; the other branch uses the not-available text. Both
             // come from the fields at the moment of this change.
-            if (t == true)
+            if (newValue == true)
             {
                 ((DIWAHybridDataSetDownloadVisual)(d)).LoaderIsValidBigX.Opacity = 0;
                 ((DIWAHybridDataSetDownloadVisual)(d)).LoaderIsValidok.Opacity = 1;
@@ -625,8 +625,8 @@ namespace DorveLia
         /// </summary>
         public static void OnSoftwareIsValidPropertyChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
-            bool t = (bool)e.NewValue;
-            if (t == true)
+            bool newValue = (bool)e.NewValue;
+            if (newValue == true)
             {
                 ((DIWAHybridDataSetDownloadVisual)(d)).SoftwareIsValidBigX.Opacity = 0;
                 ((DIWAHybridDataSetDownloadVisual)(d)).SoftwareIsValidok.Opacity = 1;
@@ -654,8 +654,8 @@ namespace DorveLia
         /// </summary>
         public static void OnSCSoftwareIsValidPropertyChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
-            bool t = (bool)e.NewValue;
-            if (t == true)
+            bool newValue = (bool)e.NewValue;
+            if (newValue == true)
             {
                 ((DIWAHybridDataSetDownloadVisual)(d)).SCSoftwareIsValidBigX.Opacity = 0;
                 ((DIWAHybridDataSetDownloadVisual)(d)).SCSoftwareIsValidok.Opacity = 1;
@@ -682,8 +682,8 @@ namespace DorveLia
         /// </summary>
         public static void OnDataSetIsValidPropertyChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
-            bool t = (bool)e.NewValue;
-            if (t == true)
+            bool newValue = (bool)e.NewValue;
+            if (newValue == true)
             {
                 ((DIWAHybridDataSetDownloadVisual)(d)).DataSetIsValidBigX.Opacity = 0;
                 ((DIWAHybridDataSetDownloadVisual)(d)).DataSetIsValidok.Opacity = 1;
@@ -710,8 +710,8 @@ namespace DorveLia
         /// </summary>
         public static void OnLoaderSelectionIsEnablePropertyChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
-            bool t = (bool)e.NewValue;
-            ((DIWAHybridDataSetDownloadVisual)(d)).SelectLoader.IsEnabled = t;
+            bool newValue = (bool)e.NewValue;
+            ((DIWAHybridDataSetDownloadVisual)(d)).SelectLoader.IsEnabled = newValue;
         }
 
         public static readonly DependencyProperty SoftwareSelectionIsEnableProperty =
@@ -721,8 +721,8 @@ namespace DorveLia
 
         public static void OnSoftwareSelectionIsEnablePropertyChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
-            bool t = (bool)e.NewValue;
-            ((DIWAHybridDataSetDownloadVisual)(d)).SelectSoftware.IsEnabled = t;
+            bool newValue = (bool)e.NewValue;
+            ((DIWAHybridDataSetDownloadVisual)(d)).SelectSoftware.IsEnabled = newValue;
         }
 
         public static readonly DependencyProperty SCSoftwareSelectionIsEnableProperty =
@@ -732,8 +732,8 @@ namespace DorveLia
 
         public static void OnSCSoftwareSelectionIsEnablePropertyChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
-            bool t = (bool)e.NewValue;
-            ((DIWAHybridDataSetDownloadVisual)(d)).SelectSCSoftware.IsEnabled = t;
+            bool newValue = (bool)e.NewValue;
+            ((DIWAHybridDataSetDownloadVisual)(d)).SelectSCSoftware.IsEnabled = newValue;
         }
 
 
@@ -748,8 +748,8 @@ namespace DorveLia
         /// </summary>
         public static void OnProgressBarSCSoftwareIsEnablePropertyChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
-            bool t = (bool)e.NewValue;
-            ((DIWAHybridDataSetDownloadVisual)(d)).ProgressSCSoftware.ProgressBarIsON = t;
+            bool newValue = (bool)e.NewValue;
+            ((DIWAHybridDataSetDownloadVisual)(d)).ProgressSCSoftware.ProgressBarIsON = newValue;
         }
 
 
@@ -760,8 +760,8 @@ namespace DorveLia
 
         public static void OnProgressBarSoftwareIsEnablePropertyChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
-            bool t = (bool)e.NewValue;
-            ((DIWAHybridDataSetDownloadVisual)(d)).ProgressSoftware.ProgressBarIsON = t;
+            bool newValue = (bool)e.NewValue;
+            ((DIWAHybridDataSetDownloadVisual)(d)).ProgressSoftware.ProgressBarIsON = newValue;
 
         }
         public static readonly DependencyProperty ProgressBarDataSetIsEnableProperty =
@@ -771,8 +771,8 @@ namespace DorveLia
 
         public static void OnProgressBarDataSetIsEnablePropertyChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
-            bool t = (bool)e.NewValue;
-            ((DIWAHybridDataSetDownloadVisual)(d)).ProgressDataSet.ProgressBarIsON = t;
+            bool newValue = (bool)e.NewValue;
+            ((DIWAHybridDataSetDownloadVisual)(d)).ProgressDataSet.ProgressBarIsON = newValue;
 
         }
 
@@ -786,8 +786,8 @@ namespace DorveLia
 
         public static void OnProgressBarLoaderIsEnablePropertyChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
-            bool t = (bool)e.NewValue;
-            ((DIWAHybridDataSetDownloadVisual)(d)).ProgressLoader.ProgressBarIsON = t;
+            bool newValue = (bool)e.NewValue;
+            ((DIWAHybridDataSetDownloadVisual)(d)).ProgressLoader.ProgressBarIsON = newValue;
         }
 
 
@@ -806,8 +806,8 @@ namespace DorveLia
         /// </summary>
         public static void OnProgressBarLoaderValuePropertyChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
-            int t = (int)e.NewValue;
-            ((DIWAHybridDataSetDownloadVisual)(d)).ProgressLoader.ProgressBarValue = t;
+            int newValue = (int)e.NewValue;
+            ((DIWAHybridDataSetDownloadVisual)(d)).ProgressLoader.ProgressBarValue = newValue;
         }
 
         public static readonly DependencyProperty ProgressBarSoftwareValueProperty =
@@ -817,8 +817,8 @@ namespace DorveLia
 
         public static void OnProgressBarSoftwareValuePropertyChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
-            int t = (int)e.NewValue;
-            ((DIWAHybridDataSetDownloadVisual)(d)).ProgressSoftware.ProgressBarValue = t;
+            int newValue = (int)e.NewValue;
+            ((DIWAHybridDataSetDownloadVisual)(d)).ProgressSoftware.ProgressBarValue = newValue;
         }
         public static readonly DependencyProperty ProgressBarSCSoftwareValueProperty =
             DependencyProperty.Register("ProgressBarSCSoftwareValue",
@@ -827,8 +827,8 @@ namespace DorveLia
 
         public static void OnProgressBarSCSoftwareValuePropertyChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
-            int t = (int)e.NewValue;
-            ((DIWAHybridDataSetDownloadVisual)(d)).ProgressSCSoftware.ProgressBarValue = t;
+            int newValue = (int)e.NewValue;
+            ((DIWAHybridDataSetDownloadVisual)(d)).ProgressSCSoftware.ProgressBarValue = newValue;
         }
 
         public static readonly DependencyProperty ProgressBarDataSetValueProperty =
@@ -838,8 +838,8 @@ namespace DorveLia
 
         public static void OnProgressBarDataSetValuePropertyChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
-            int t = (int)e.NewValue;
-            ((DIWAHybridDataSetDownloadVisual)(d)).ProgressDataSet.ProgressBarValue = t;
+            int newValue = (int)e.NewValue;
+            ((DIWAHybridDataSetDownloadVisual)(d)).ProgressDataSet.ProgressBarValue = newValue;
         }
         public static readonly DependencyProperty EnableDownloadProperty =
             DependencyProperty.Register("EnableDownload",
@@ -848,8 +848,8 @@ namespace DorveLia
 
         public static void OnEnableDownloadPropertyChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
-            bool t = (bool)e.NewValue;
-            ((DIWAHybridDataSetDownloadVisual)(d)).DownloadButton.IsEnabled = t;
+            bool newValue = (bool)e.NewValue;
+            ((DIWAHybridDataSetDownloadVisual)(d)).DownloadButton.IsEnabled = newValue;
         }
 
         /// <summary>
@@ -863,8 +863,8 @@ namespace DorveLia
 
         public static void OnEnableFullDownloadCBChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
-            bool t = (bool)e.NewValue;
-            ((DIWAHybridDataSetDownloadVisual)(d)).ForcedFullDownloadCheckBox.IsEnabled = t;
+            bool newValue = (bool)e.NewValue;
+            ((DIWAHybridDataSetDownloadVisual)(d)).ForcedFullDownloadCheckBox.IsEnabled = newValue;
         }
 
         public static readonly DependencyProperty FullDownloadForcedProperty =
@@ -879,8 +879,8 @@ namespace DorveLia
         /// </summary>
         public static void OnFullDownloadForcedPropertyChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
-            bool t = (bool)e.NewValue;
-            ((DIWAHybridDataSetDownloadVisual)(d)).ForcedFullDownloadCheckBox.IsChecked = t;
+            bool newValue = (bool)e.NewValue;
+            ((DIWAHybridDataSetDownloadVisual)(d)).ForcedFullDownloadCheckBox.IsChecked = newValue;
         }
         #endregion
 

@@ -183,7 +183,7 @@ namespace DorveLia
         {
             base.OnTextChanged(e);
 
-            this.HasText = this.Text.Length == 0 ? false : true;
+            this.HasText = this.Text.Length != 0;
             // Every text change, including clearing, opens the options popup.
             ShowPopup();
         }
