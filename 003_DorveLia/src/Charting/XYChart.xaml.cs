@@ -505,8 +505,9 @@ namespace DorveLia.Charting
                             // Label sizes are measured from the texts of the smallest and the largest
                             // y value. The wider one is the reserved width of the y labels; the
                             // height is used for the x labels.
-                            IdentifierWidthY = Math.Max(PrintedTXTsize(PrintedTXT(MinYValue, MinYValue, MaxYValue), IdentifiersFontFamily, IdentifiersFontSize).Width, PrintedTXTsize(PrintedTXT(MaxYValue, MinYValue, MaxYValue), IdentifiersFontFamily, IdentifiersFontSize).Width);
-                            IdentifierHeightX = PrintedTXTsize(PrintedTXT(MinYValue, MinYValue, MaxYValue), IdentifiersFontFamily, IdentifiersFontSize).Height;
+                            Size MinYLabelSize = PrintedTXTsize(PrintedTXT(MinYValue, MinYValue, MaxYValue), IdentifiersFontFamily, IdentifiersFontSize);
+                            IdentifierWidthY = Math.Max(MinYLabelSize.Width, PrintedTXTsize(PrintedTXT(MaxYValue, MinYValue, MaxYValue), IdentifiersFontFamily, IdentifiersFontSize).Width);
+                            IdentifierHeightX = MinYLabelSize.Height;
 
                             // Check if the legend height has to be increased to length of the identifiers
                             double RangeX = MaxXValue - MinXValue;
